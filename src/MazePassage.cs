@@ -1,0 +1,6 @@
+/// <summary>
+/// An open edge, which the player may go through.
+/// </summary>
+public class MazePassage : MazeCellEdge
+{
+}
