@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A maze cell, with an edge toward each MazeDirection; it keeps whether the player is in it.
+/// A maze cell: an edge toward each MazeDirection, and whether the player is in it.
 /// </summary>
 public class MazeCell : MonoBehaviour
 {
