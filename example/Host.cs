@@ -32,7 +32,7 @@ public static class Host
         Add<MazeCell>("Cell 1", new Vector3(4, 0, 0));
         GunManager gun = Add<GunManager>("Gun");
         gun.gunID = 2;
-        Add<MeshFilter>("Polygon").gameObject.AddComponent<PolygonGenerator>();
+        Add<MeshFilter>("Polygon", new Vector3(2, 1, 0)).gameObject.AddComponent<PolygonGenerator>();
 
         GameObject body = Add<Rigidbody>("Player").gameObject;
         body.AddComponent<CharacterController>();

@@ -225,7 +225,7 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
                 this.canAcc = false;
 
         }
-        else if (Input.GetMouseButtonUp(1))
+        else if (!Input.GetMouseButton(1))
         {
 			acceleratorTime += recoveryTimeAcc * Time.fixedDeltaTime;
             if (acceleratorTime >= originAccTime)

@@ -20,9 +20,10 @@ public class PolygonGenerator : MonoBehaviour
     {
         mesh = GetComponent<MeshFilter>().mesh;
 
-        float x = transform.position.x;
-        float y = transform.position.y;
-        float z = transform.position.z;
+        // Local coordinates.
+        float x = 0;
+        float y = 0;
+        float z = 0;
 
         // Corners in order: top-left, top-right, bottom-right, bottom-left.
         newVertices.Add(new Vector3(x, y, z));
