@@ -33,7 +33,6 @@ public static class Input
     public static bool GetButtonDown(string buttonName) => GetButton(buttonName) && !heldBefore.Contains(buttonName);
     public static bool GetButtonUp(string buttonName) => !GetButton(buttonName) && heldBefore.Contains(buttonName);
     public static bool GetMouseButton(int button) => GetButton("Mouse" + button);
-    public static bool GetMouseButtonUp(int button) => GetButtonUp("Mouse" + button);
 }
 
 public class Camera : Component
