@@ -264,9 +264,9 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
 		// Only one gun is held at a time.
 		if (gun)	
 			Destroy (gun.gameObject);
-        gun = Instantiate(gunList[i], handHold.position, handHold.rotation) as GunManager;
+        gun = Instantiate(gunList[i], handHold.position, handHold.rotation);
 		gun.transform.parent = handHold;
-		m_anim.SetFloat ("Weapon ID", (gun as GunManager).gunID);
+		m_anim.SetFloat ("Weapon ID", gun.gunID);
 	}
 
 	// HP Mechanic
