@@ -71,7 +71,6 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
         }
         // Applies to the whole physics scene, not only to this object.
         Physics.IgnoreLayerCollision(8, 11);
-		Vector3 speed = new Vector3 (0,0,0);
 		Cursor.visible = false;
 		m_controller = GetComponent<CharacterController> ();
 		m_anim = GetComponent<Animator> ();
@@ -237,12 +236,8 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
                 this.canAcc = false;
         }
         #endregion
-        Vector3 velMovement = new Vector3();
-        {
-            velMovement = Vector3.Normalize(motion);
-            // With speed 22 and a 0.02 s step, velocity is 22 * 44 * 0.02 = 19.36.
-            transform.GetComponent<Rigidbody>().velocity = ((motion) * (runSpeed*2) * Time.fixedDeltaTime);
-        }
+        // With speed 22 and a 0.02 s step, velocity is 22 * 44 * 0.02 = 19.36.
+        transform.GetComponent<Rigidbody>().velocity = ((motion) * (runSpeed*2) * Time.fixedDeltaTime);
         // Animation
 
         m_anim.SetFloat ("Speed", Mathf.Sqrt (motion.x * motion.x + motion.z * motion.z));
@@ -251,8 +246,7 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
 	
 	void mouseCursorPosition()
 	{
-		Vector3 mousePos = new Vector3 (0, 0, 0);
-		mousePos = Input.mousePosition;
+		Vector3 mousePos = Input.mousePosition;
 		// GUI origin is top-left and mouse origin is bottom-left, hence the Screen.height flip.
 		Rect position = new Rect (mousePos.x - 25, Screen.height - mousePos.y - 25, aimTexture.width/2, aimTexture.height/2);
 		GUI.Label (position, aimTexture);
