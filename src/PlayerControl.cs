@@ -27,7 +27,7 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
     [SerializeField] Texture aimTexture;
     [SerializeField] Texture healthTexture;
     Vector3 mousePos;
-    float healthBarLenght = 0;
+    float healthBarLength = 0;
     MazeCell currentCell;
     MazeDirection currentDirection;
     Maze mazeInstance;
@@ -132,7 +132,7 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
 	}	
 	// https://forum.unity3d.com/threads/unlimited-progressive-acceleration.469185/
 	private float incrementTowards(float currentSpeed, float target, 
-        float accelaration)
+        float acceleration)
     {
         if (currentSpeed == target)
         {
@@ -142,7 +142,7 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
             // Steps toward target and returns target if the step would cross it. For example, 9.95
             // toward 10 with a 0.1 step gives 10, not 10.05.
             float dir = Mathf.Sign(target - currentSpeed); 
-            currentSpeed += accelaration * Time.deltaTime * dir; 
+            currentSpeed += acceleration * Time.deltaTime * dir; 
             return (dir == Mathf.Sign(target - currentSpeed)) ? 
                 currentSpeed : target;
         }
@@ -270,7 +270,7 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
 
 		health += adj;
 		// 50 pixels per health point, so 10 health fills the 500-pixel box.
-		healthBarLenght = 50 * health;
+		healthBarLength = 50 * health;
 	}
 
     public void updateCurrencyText()
@@ -282,7 +282,7 @@ public class PlayerControl : Entity // Our class inherits from Entities class. P
 	{
 		mouseCursorPosition ();
 		GUI.Box (new Rect (10, 45, 500, 20), "");
-		GUI.DrawTexture (new Rect (10, 45, healthBarLenght, 20), healthTexture);// What we have left of the HP
+		GUI.DrawTexture (new Rect (10, 45, healthBarLength, 20), healthTexture);// What we have left of the HP
 	
 	
     }
