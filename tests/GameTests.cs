@@ -4,15 +4,15 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs and their rules, through example/'s scene and step.
+/// What the game does and the rules it rests on, through example/'s scene and step.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     const string Run = "1 0 0 0", Dash = Run + " R";
     readonly StringWriter printed = new StringWriter();
     readonly PlayerControl player;
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(printed);
         player = Host.BuildScene();
